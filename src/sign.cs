@@ -85,9 +85,8 @@ public class sign : MonoBehaviour
         }
         else
         {
-            // Once islangset is 1, each run resets count to 1 and reclama to 0.
+            // Once islangset is 1, each run keeps the picked count and resets reclama to 0.
             PlayerPrefs.SetInt("reclama", 0);
-            PlayerPrefs.SetInt("count", 1);
         }
     }
 
