@@ -13,6 +13,7 @@ using Xunit;
 
 public class GameTests
 {
+    static readonly string[] voices = { "sus", "jos", "dreapta", "stanga" };
     readonly StringWriter screen = new StringWriter();
 
     public GameTests()
@@ -56,7 +57,7 @@ public class GameTests
     void Score()
     {
         var voice = Regex.Matches(screen.ToString(), @"sound: (sus|jos|dreapta|stanga)_").Last().Groups[1].Value;
-        Program.Type(new[] { "up", "down", "right", "left" }[new[] { "sus", "jos", "dreapta", "stanga" }.ToList().IndexOf(voice)]);
+        Program.Type(new[] { "up", "down", "right", "left" }[Array.IndexOf(voices, voice)]);
         var before = Text("score");
         for (var i = 0; i < 200 && Text("score") == before; i++)
             Engine.Frame(0.02f);
@@ -187,7 +188,7 @@ public class GameTests
                 var lang = new limba.lang();
                 Assert.Equal(words[count - 1][id - 1], lang.dir(id));
                 lang.sunet(id);
-                Assert.EndsWith("sound: " + new[] { "sus", "jos", "dreapta", "stanga" }[id - 1] + "_" + new[] { "en", "ro", "ru" }[count - 1] + "\n", screen.ToString());
+                Assert.EndsWith("sound: " + voices[id - 1] + "_" + new[] { "en", "ro", "ru" }[count - 1] + "\n", screen.ToString());
             }
         }
     }
