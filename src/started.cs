@@ -178,21 +178,21 @@ public class started : MonoBehaviour
 	}
 
 	void realizare()
-	{if(scor>10){
+	{if(scor>=10){
 			Social.ReportProgress(GPGSIds.achievement_first_10, 100.0, (success)=> {});}
-		if(scor>20){
+		if(scor>=20){
 			Social.ReportProgress(GPGSIds.achievement_first_20, 100.0, (success)=> {});}
-		if(scor>30){
+		if(scor>=30){
 			Social.ReportProgress(GPGSIds.achievement_first_30_, 100.0, (success)=> {});}
-		if(scor>40){
+		if(scor>=40){
 			Social.ReportProgress(GPGSIds.achievement_first_40_, 100.0, (success)=> {});}
-		if(scor>50){
+		if(scor>=50){
 			Social.ReportProgress(GPGSIds.achievement_first_50_, 100.0, (success)=> {});}
-		if(scor>60){
+		if(scor>=60){
 			Social.ReportProgress(GPGSIds.achievement_first_60_, 100.0, (success)=> {});}
-		if(scor>70){
+		if(scor>=70){
 			Social.ReportProgress(GPGSIds.achievement_first_70_, 100.0, (success)=> {});}
-		if(scor>100){
+		if(scor>=100){
 			Social.ReportProgress(GPGSIds.achievement_first_100_, 100.0, (success)=> {});}
 		
 		// This posts the stored best, not this round's score.
