@@ -19,7 +19,7 @@ public class start : MonoBehaviour
     void Update()
     {
         // Read every frame so the name appears once asynchronous sign-in completes.
-        UserName = ((IUserProfile)Social.localUser).userName.ToString();
+        UserName = Social.localUser.userName;
         usern.text = UserName;
     }
 
