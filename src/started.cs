@@ -29,7 +29,6 @@ public class started : MonoBehaviour
 		// The counter is kept in PlayerPrefs, so the every-third-loss ad rule also counts losses
 		// from earlier rounds and sessions.
 		reclama = PlayerPrefs.GetInt("reclama");
-		limba.lang lg= new limba.lang();
 		ending.gameObject.SetActive (false);
 		StartCoroutine(numarare());
 	}
