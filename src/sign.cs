@@ -43,11 +43,11 @@ public class sign : MonoBehaviour
         }
 );
         // Loads "game" after two seconds whether or not sign-in has finished or succeeded.
-        StartCoroutine(waitww());
+        StartCoroutine(waitAndLoad());
      
     }
 
-    IEnumerator waitww()
+    IEnumerator waitAndLoad()
     {
         yield return new WaitForSeconds(2.0f);
         SceneManager.LoadScene("game");
